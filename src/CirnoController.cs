@@ -21,6 +21,7 @@ public class CirnoController : MonoBehaviour
         Movement();
         Animations();
         MapLimit();
+        PressX();
     }
     /// <summary>
     /// The movement step uses fixedDeltaTime but runs in Update, so the distance covered per second
