@@ -32,7 +32,7 @@ namespace UnityEngine
             Input.Hold(keys);
             foreach (var behaviour in Live<MonoBehaviour>())
             {
-                if (behaviour.enabled && behaviour.gameObject.activeSelf && !behaviour.destroyed)
+                if (behaviour.enabled && behaviour.gameObject.activeSelf)
                 {
                     if (!behaviour.started)
                     {
