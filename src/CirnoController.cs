@@ -24,9 +24,9 @@ public class CirnoController : MonoBehaviour
         PressX();
     }
     /// <summary>
-    /// The movement step uses fixedDeltaTime but runs in Update, so the distance covered per second
-    /// changes with frame rate. normalized keeps diagonal movement at the same speed as straight
-    /// movement.
+    /// The movement step uses deltaTime, as it runs in Update, so the distance covered per second
+    /// does not change with frame rate. normalized keeps diagonal movement at the same speed as
+    /// straight movement.
     /// </summary>
     void Movement()
     {
@@ -34,7 +34,7 @@ public class CirnoController : MonoBehaviour
         float moveVertical = Input.GetAxisRaw("Vertical");
 
         Vector2 direction = new Vector2(moveHotizontal, moveVertical).normalized;
-        PlayerRigid.MovePosition(PlayerRigid.position + direction * Time.fixedDeltaTime * PlayerSpeed);
+        PlayerRigid.MovePosition(PlayerRigid.position + direction * Time.deltaTime * PlayerSpeed);
     }
     void Animations()
     {
