@@ -138,7 +138,6 @@ namespace UnityEngine
         public static int frameCount { get; internal set; }
         public static float time => frameCount * deltaTime;
         public static float deltaTime => 0.02f;
-        public static float fixedDeltaTime => 0.02f;
     }
 
     public static class Application
