@@ -30,10 +30,10 @@ public class CirnoController : MonoBehaviour
     /// </summary>
     void Movement()
     {
-        float moveHotizontal = Input.GetAxisRaw("Horizontal");
+        float moveHorizontal = Input.GetAxisRaw("Horizontal");
         float moveVertical = Input.GetAxisRaw("Vertical");
 
-        Vector2 direction = new Vector2(moveHotizontal, moveVertical).normalized;
+        Vector2 direction = new Vector2(moveHorizontal, moveVertical).normalized;
         PlayerRigid.MovePosition(PlayerRigid.position + direction * Time.deltaTime * PlayerSpeed);
     }
     void Animations()
