@@ -10,7 +10,7 @@ public class Sleep : MonoBehaviour
     [SerializeField] GameObject credits;
     [SerializeField] GameObject credits2;
     [SerializeField] GameObject cansleep;
-    bool sleedON;
+    bool sleepOn;
     bool cinematic;
     private float timer;
     // Start is called before the first frame update
@@ -24,7 +24,7 @@ public class Sleep : MonoBehaviour
     {
         // Z is only read while the player is inside the trigger. After the first press, cinematic
         // stays true and the timer keeps counting.
-        if (sleedON == true)
+        if (sleepOn == true)
         {
             sleep();
             if (cinematic == true)
@@ -112,14 +112,14 @@ public class Sleep : MonoBehaviour
     {
         if (collider.tag == "Player")
         {
-            sleedON = true;
+            sleepOn = true;
         }
     }
     private void OnTriggerExit2D(Collider2D collider)
     {
         if (collider.tag == "Player")
         {
-            sleedON = false;
+            sleepOn = false;
         }
     }
 }
